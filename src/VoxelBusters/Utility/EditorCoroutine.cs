@@ -48,8 +48,10 @@ namespace VoxelBusters.Utility
 
 		public static EditorCoroutine StartCoroutine (IEnumerator _enumerator)
 		{
-			EditorCoroutine _editorCoroutine	   = null;
-
+			EditorCoroutine _editorCoroutine	   = new EditorCoroutine (_enumerator);
+#if UNITY_EDITOR
+			UnityEditor.EditorApplication.update  += _editorCoroutine.Update;
+#endif
 			return _editorCoroutine;
 		}
 
@@ -59,6 +61,10 @@ namespace VoxelBusters.Utility
 
 		public void StopCoroutine ()
 		{
+			m_finishedCoroutine			= true;
+#if UNITY_EDITOR
+			UnityEditor.EditorApplication.update  -= Update;
+#endif
 		}
 
 		/// <summary>
