@@ -985,10 +985,9 @@ public class carcamcsharp : MonoBehaviour {
 	public void RestartLevelUpGameClick()
 	{
 		ClickSound();
-		// setLevelUp already moved "Level" one step ahead on the win, so stepping back here
-		// replays the level just finished.
-		int tempD = PlayerPrefs.GetInt("Level");
-		PlayerPrefs.SetInt("Level",tempD-1);
+		// setLevelUp may have moved "Level" ahead on the win (not on the last level), so the
+		// level just finished is set back here to replay it.
+		PlayerPrefs.SetInt("Level",tempLevel);
 		AudioListener.volume =1;
 		Application.LoadLevel("Loading");
 	}

@@ -159,12 +159,14 @@ public class SceneTests
 	[InlineData(1, 1, 2, 2)]
 	[InlineData(1, 5, 2, 5)]
 	[InlineData(10, 3, 10, 3)]
-	public void WinAdvancesTheLevelButNotPastTheLast(int level, int unlocked, int nextLevel, int unlockedAfter)
+	public void WinAdvancesTheLevelButNotPastTheLastAndRestartReplaysIt(int level, int unlocked, int nextLevel, int unlockedAfter)
 	{
 		carcamcsharp cam = Player.Build("Level=" + level, "UserMode=1", "unlockLevel1=" + unlocked);
 		cam.setTimeStars();
 		Assert.Equal(nextLevel, PlayerPrefs.GetInt("Level"));
 		Assert.Equal(unlockedAfter, PlayerPrefs.GetInt("unlockLevel1"));
+		cam.RestartLevelUpGameClick();
+		Assert.Equal(level, PlayerPrefs.GetInt("Level"));
 	}
 
 	[Fact]
@@ -260,7 +262,7 @@ public class SceneTests
 	[InlineData("HomeClick", "Splash", 4, 1)]
 	[InlineData("RestartGameClick", "Loading", 4, 1)]
 	[InlineData("NextLeveLClick", "Loading", 4, 1)]
-	[InlineData("RestartLevelUpGameClick", "Loading", 3, 0)]
+	[InlineData("RestartLevelUpGameClick", "Loading", 4, 0)]
 	[InlineData("LevelClick", "Level", 4, 1)]
 	public void NavigationLoadsItsScene(string button, string scene, int level, float timeScale)
 	{
