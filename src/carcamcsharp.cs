@@ -826,7 +826,6 @@ public class carcamcsharp : MonoBehaviour {
 	void FixedUpdate()
 	{
 		float acc = 0.0f;
-		Vector3 localVelocity = car.InverseTransformDirection(car.GetComponent<Rigidbody>().velocity);
 		
 		
 		if(getStarted)

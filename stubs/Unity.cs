@@ -171,11 +171,6 @@ namespace UnityEngine
 			double flat = Math.Sqrt(to.x * to.x + to.z * to.z);
 			eulerAngles = new Vector3((float)(-Math.Atan2(to.y, flat) * Mathf.Rad2Deg), (float)(Math.Atan2(to.x, to.z) * Mathf.Rad2Deg), 0);
 		}
-
-		public Vector3 InverseTransformDirection(Vector3 direction)
-		{
-			return Quaternion.Euler(0, 0, -angles.z) * (Quaternion.Euler(-angles.x, 0, 0) * (Quaternion.Euler(0, -angles.y, 0) * direction));
-		}
 	}
 
 	public class RectTransform : Transform
