@@ -396,8 +396,8 @@ public class carcamcsharp : MonoBehaviour {
 			}
 		}
 		tempBestTime = PlayerPrefs.GetInt(keyTime);
-		minute = (int)(tempBestTime/60);
-		second = (int)(tempBestTime%60);
+		minute = tempBestTime/60;
+		second = tempBestTime%60;
 		yourBestTimeText.text =minute.ToString("00")+":"+second.ToString("00");
 	}
 	/// <summary>
@@ -583,14 +583,14 @@ public class carcamcsharp : MonoBehaviour {
 			LevelCar = new Transform[Level1Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level1Car[a]);
+				LevelCar[a] = Level1Car[a];
 			}
 		}else if(tempLevel==2)
 		{
 			LevelCar = new Transform[Level2Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level2Car[a]);
+				LevelCar[a] = Level2Car[a];
 			}
 			
 		}else if(tempLevel==3)
@@ -598,126 +598,126 @@ public class carcamcsharp : MonoBehaviour {
 			LevelCar = new Transform[Level3Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level3Car[a]);
+				LevelCar[a] = Level3Car[a];
 			}
 		}else if(tempLevel==4)
 		{
 			LevelCar = new Transform[Level4Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level4Car[a]);
+				LevelCar[a] = Level4Car[a];
 			}
 		}else if(tempLevel==5)
 		{
 			LevelCar = new Transform[Level5Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level5Car[a]);
+				LevelCar[a] = Level5Car[a];
 			}
 		}else if(tempLevel==6)
 		{
 			LevelCar = new Transform[Level6Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level6Car[a]);
+				LevelCar[a] = Level6Car[a];
 			}
 		}else if(tempLevel==7)
 		{
 			LevelCar = new Transform[Level7Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level7Car[a]);
+				LevelCar[a] = Level7Car[a];
 			}
 		}else if(tempLevel==8)
 		{
 			LevelCar = new Transform[Level8Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level8Car[a]);
+				LevelCar[a] = Level8Car[a];
 			}
 		}else if(tempLevel==9)
 		{
 			LevelCar = new Transform[Level9Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level9Car[a]);
+				LevelCar[a] = Level9Car[a];
 			}
 		}else if(tempLevel==10)
 		{
 			LevelCar = new Transform[Level10Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level10Car[a]);
+				LevelCar[a] = Level10Car[a];
 			}
 		}else if(tempLevel==11)
 		{
 			LevelCar = new Transform[Level11Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level11Car[a]);
+				LevelCar[a] = Level11Car[a];
 			}
 		}else if(tempLevel==12)
 		{
 			LevelCar = new Transform[Level12Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level12Car[a]);
+				LevelCar[a] = Level12Car[a];
 			}
 		}else if(tempLevel==13)
 		{
 			LevelCar = new Transform[Level13Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level13Car[a]);
+				LevelCar[a] = Level13Car[a];
 			}
 		}else if(tempLevel==14)
 		{
 			LevelCar = new Transform[Level14Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level14Car[a]);
+				LevelCar[a] = Level14Car[a];
 			}
 		}else if(tempLevel==15)
 		{
 			LevelCar = new Transform[Level15Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level15Car[a]);
+				LevelCar[a] = Level15Car[a];
 			}
 		}else if(tempLevel==16)
 		{
 			LevelCar = new Transform[Level16Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level16Car[a]);
+				LevelCar[a] = Level16Car[a];
 			}
 		}else if(tempLevel==17)
 		{
 			LevelCar = new Transform[Level17Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level17Car[a]);
+				LevelCar[a] = Level17Car[a];
 			}
 		}else if(tempLevel==18)
 		{
 			LevelCar = new Transform[Level18Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level18Car[a]);
+				LevelCar[a] = Level18Car[a];
 			}
 		}else if(tempLevel==19)
 		{
 			LevelCar = new Transform[Level19Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level19Car[a]);
+				LevelCar[a] = Level19Car[a];
 			}
 		}else if(tempLevel==20)
 		{
 			LevelCar = new Transform[Level20Car.Length];
 			for(int a =0;a< LevelCar.Length;a++)
 			{
-				LevelCar[a] = (Level20Car[a]);
+				LevelCar[a] = Level20Car[a];
 			}
 		}
 	}
