@@ -1,4 +1,4 @@
-// The start: does the Unity player's part for the gameplay scene. It lays out the objects that
+// Does the Unity player's part for the gameplay scene. It lays out the objects that
 // carcamcsharp names, takes PlayerPrefs as arguments (Level=3 UserMode=1), calls Start, then reads
 // standard input a line at a time: a number runs that many frames, a name calls that public method
 // of carcamcsharp as its button would. `editor N` does the editor's part for EditorCoroutine instead.

@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The scene controller's jobs, through the scene that the example lays out. The tests share the
+// What the scene controller does, through the scene that the example lays out. The tests share the
 // Unity stand-in's static state, so they run one at a time.
 public class SceneTests
 {
